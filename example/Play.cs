@@ -71,6 +71,7 @@ public static class Play
         bar = new GameObject("Health bar").AddComponent<Health>();
         bar.mask = new GameObject("mask").AddComponent<Image>();
         bar.mask.rectTransform.rect.width = 120;
+        player.healthBar = bar;
     }
 
     private static GameObject Make(string name, string tag, float x, float y)

@@ -20,6 +20,7 @@ public class Movement : MonoBehaviour
 
     public TextMeshProUGUI starsText;
     public TextMeshProUGUI healthText;
+    public Health healthBar;
 
     // Public variable of 'speed' can be modified by other objects and scripts
     public float speed;
@@ -124,6 +125,7 @@ public class Movement : MonoBehaviour
     {
         // Keeps health between 0 and maxHealth.
         currentHealth = Mathf.Clamp(currentHealth + amount, 0, maxHealth);
+        healthBar.SetValue(currentHealth / (float)maxHealth);
     }
     private void OnTriggerEnter2D(Collider2D collider)
     {
@@ -137,9 +139,7 @@ public class Movement : MonoBehaviour
         }
         if (collider.gameObject.CompareTag("collider"))
         {
-            // This bypasses ChangeHealth, so health is not clamped and can go below 0, after which
-            // the currentHealth == 0 lose check no longer matches.
-            currentHealth -=1;
+            ChangeHealth(-1);
             SetHealthText();
             hurtSound.Play();
         }

@@ -39,11 +39,20 @@ public class GameTests
     }
 
     [Fact]
-    public void RockHurts()
+    public void RockHurtsDownToZeroAndLoses()
     {
         Play.Hold("0 -1 6");
-        Assert.Contains("Health:2", Play.Screen());
+        Assert.Contains("Health:2 | Collect three stars! | bar 80 |", Play.Screen());
         Assert.Contains("sound: hurt plays", output.ToString());
+        Play.Hold("0 1 6");
+        Play.Hold("0 -1 6");
+        // The bar scales from the width it had at start.
+        Assert.Contains("bar 40 |", Play.Screen());
+        Play.Hold("0 1 6");
+        Play.Hold("0 -1 6");
+        Play.Hold("0 1 6");
+        Play.Hold("0 -1 6");
+        Assert.Contains("Health:0 | You lose! | bar 0 |", Play.Screen());
     }
 
     [Fact]
@@ -96,16 +105,5 @@ public class GameTests
         Play.Hold("0 0 2");
         Assert.Equal("Time Remaining:00:00", timer.timerText.text);
         Assert.True(timer.loseTextObject.activeSelf);
-    }
-
-    [Fact]
-    public void HealthScalesFromTheStartWidth()
-    {
-        Play.Frame();
-        Health bar = GameObject.all.SelectMany(o => o.components.OfType<Health>()).First();
-        bar.SetValue(0.5f);
-        Assert.Contains("bar 60", Play.Screen());
-        bar.SetValue(1);
-        Assert.Contains("bar 120", Play.Screen());
     }
 }
