@@ -70,7 +70,7 @@ public class Movement : MonoBehaviour
             Application.Quit();
         }
         //losing
-        if (currentHealth == 0) 
+        if (currentHealth == 0 && flag == 0) 
         {
             flag = 1;
             loseTextObject.SetActive(true);
@@ -78,17 +78,16 @@ public class Movement : MonoBehaviour
         }
         // Exact equality works because the countdown is set to exactly 0 once it runs out, not
         // left slightly negative.
-        if (pickups <= 1 && timeRemaining == 0 )
+        if (pickups <= 1 && timeRemaining == 0 && flag == 0)
         {
             flag = 1;
             loseTextObject.SetActive(true);
             backgroundSound.Stop();
         }
-        // Once flag is 1 it is never cleared, so Play restarts the lose chime every frame from
-        // then on.
         if (flag == 1)
         {
             loseChime.Play();
+            flag = 2;
         }
         //to reset game
         if (Input.GetKeyDown(KeyCode.Q))

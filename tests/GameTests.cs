@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -59,8 +60,9 @@ public class GameTests
     public void TimeOutWithOneStarLoses()
     {
         Play.Hold("1 0 6");
-        Play.Hold("0 0 125");
+        Play.Hold("0 0 144");
         Assert.Contains("Time Remaining:00:00 | Stars: 1 | Health:3 | You lose!", Play.Screen());
+        Assert.Single(Regex.Matches(output.ToString(), "sound: lose chime plays"));
     }
 
     [Fact]
