@@ -178,6 +178,7 @@ public class Movement : MonoBehaviour
 
     private void SetIntroText()
     {
+        introTextObject.SetActive(true);
     }
 
 }
