@@ -167,6 +167,7 @@ public class Movement : MonoBehaviour
         if (timeToDisplay < 0)
         {
             timeRemaining = 0;
+            timeToDisplay = 0;
         }
         
         // Example: 75.4 seconds shows as 01:15. Seconds are floored, so the last partial second

@@ -37,6 +37,7 @@ public class Timer : MonoBehaviour
         if (timeToDisplay < 0)
         {
             timeRemaining = 0;
+            timeToDisplay = 0;
         }
         
         // Example: 13 seconds shows as 00:13. Minutes and seconds are floored before formatting.

@@ -60,7 +60,9 @@ public class GameTests
     public void TimeOutWithOneStarLoses()
     {
         Play.Hold("1 0 6");
-        Play.Hold("0 0 144");
+        Play.Hold("0 0 124");
+        Assert.Contains("Time Remaining:00:00 | Stars: 1 | Health:3 | bar", Play.Screen());
+        Play.Hold("0 0 20");
         Assert.Contains("Time Remaining:00:00 | Stars: 1 | Health:3 | You lose!", Play.Screen());
         Assert.Single(Regex.Matches(output.ToString(), "sound: lose chime plays"));
     }
@@ -104,8 +106,9 @@ public class GameTests
         Assert.Equal("Time Remaining:01:15", timer.timerText.text);
         timer.loseTextObject.SetActive(false);
         timer.timeRemaining = 0.05f;
-        Play.Hold("0 0 2");
+        Play.Frame();
         Assert.Equal("Time Remaining:00:00", timer.timerText.text);
+        Play.Frame();
         Assert.True(timer.loseTextObject.activeSelf);
     }
 }
