@@ -51,11 +51,11 @@ namespace UnityEngine
     public class GameObject : Object
     {
         // The loaded scene's objects, for the host.
-        public static List<GameObject> all = new List<GameObject>();
+        public static List<GameObject> all = new();
         public string tag;
         public bool activeSelf = true;
         public Transform transform;
-        public List<Component> components = new List<Component>();
+        public List<Component> components = new();
 
         public GameObject(string name)
         {
@@ -226,7 +226,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         // The scenes in build order, filled by the host; each makes its objects anew.
-        public static List<Action> scenes = new List<Action>();
+        public static List<Action> scenes = new();
 
         public static void LoadScene(int sceneBuildIndex)
         {
