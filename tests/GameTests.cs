@@ -15,7 +15,7 @@ public class GameTests
     public GameTests()
     {
         Console.SetOut(output);
-        Play.quit = false;
+        Play.quit = false; // also sets up Play
         SceneManager.LoadScene(0);
     }
 
